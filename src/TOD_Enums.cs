@@ -1,0 +1,89 @@
+/// <summary>
+/// Each TOD enum has its first member as the default value of an unset field.
+/// </summary>
+public enum TOD_AmbientType
+{
+    None,
+    Color,
+    Gradient,
+    Spherical
+}
+
+public enum TOD_CloudQualityType
+{
+    Low,
+    Medium,
+    High
+}
+
+public enum TOD_ColorOutputType
+{
+    Raw,
+    Dithered
+}
+
+/// <summary>
+/// Auto lets the range be chosen, while HDR and LDR force it.
+/// </summary>
+public enum TOD_ColorRangeType
+{
+    Auto,
+    HDR,
+    LDR
+}
+
+public enum TOD_ColorSpaceType
+{
+    Auto,
+    Linear,
+    Gamma
+}
+
+public enum TOD_FogType
+{
+    None,
+    Atmosphere,
+    Directional,
+    Gradient
+}
+
+public enum TOD_MeshQualityType
+{
+    Low,
+    Medium,
+    High
+}
+
+/// <summary>
+/// OppositeToSun places the moon opposite the sun; Realistic is the alternative.
+/// </summary>
+public enum TOD_MoonPositionType
+{
+    OppositeToSun,
+    Realistic
+}
+
+public enum TOD_ReflectionType
+{
+    None,
+    Cubemap
+}
+
+public enum TOD_SkyQualityType
+{
+    PerVertex,
+    PerPixel
+}
+
+public enum TOD_StarQualityType
+{
+    Low,
+    Medium,
+    High
+}
+
+public enum TOD_StarsPositionType
+{
+    Static,
+    Rotating
+}
