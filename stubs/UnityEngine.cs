@@ -26,6 +26,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
+                foreach (Component c in go.components) c.destroyed = true;
                 Engine.objects.Remove(go);
             }
             else if (obj is Component c) c.gameObject.components.Remove(c);
