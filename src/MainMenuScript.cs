@@ -84,15 +84,13 @@ public class MainMenuScript : MonoBehaviour {
         LoadingScreen.SetActive(true);
     }
     /// <summary>
-    /// Starts two async loads: LevelNumber directly, and scene 1 through the coroutine, which also
-    /// drives the bar.
+    /// Loads LevelNumber through the coroutine, which also drives the bar.
     /// </summary>
     public void LevelButton(int LevelNumber)
     {
         LoadingScreen.SetActive(true);
         ProgressBar.gameObject.SetActive(true);
-        SceneManager.LoadSceneAsync(LevelNumber);
-        StartCoroutine(LoadlevelWithProgress(1));
+        StartCoroutine(LoadlevelWithProgress(LevelNumber));
     }
     public void LoadLevel(int SceneIndex)
     {

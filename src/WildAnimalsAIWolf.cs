@@ -68,10 +68,9 @@ public class WildAnimalsAIWolf : MonoBehaviour
     }
 
     /// <summary>
-    /// Lowercase start is not a Unity message, so Unity never calls it and raycastManager must be
-    /// assigned in the Inspector.
+    /// Finds the scene's raycast manager, whose objectives the wolf switches on death.
     /// </summary>
-    void start()
+    void Start()
     {
         raycastManager = FindObjectOfType<HDK_RaycastManager>();
     }

@@ -1,29 +1,44 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Builds scene objects as a scene file holds them and sends what Unity's physics would send.</summary>
+/// <summary>Starts each test on an empty scene and sends what Unity's physics would send.</summary>
 static class Scene
 {
-    /// <summary>Starts an empty scene 0 with no saved prefs, time running and sound on.</summary>
-    public static void Reset()
+    /// <summary>Makes the given scene active and empty, with no saved prefs, time running and sound on.</summary>
+    public static void Reset(int buildIndex = 0)
     {
-        SceneManager.LoadScene(0);
+        SceneManager.LoadScene(buildIndex);
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         AudioListener.pause = false;
     }
 
-    public static GameObject Make(string name, string tag = "Untagged", Transform parent = null)
+    public static Collider Player() => Scenes.Make("Player", tag: "Player").AddComponent<CapsuleCollider>();
+
+    public static void Enter(Component trigger, Component other) => trigger.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+
+    /// <summary>Runs frames until no scene load is pending and returns the active scene.</summary>
+    public static int LoadedScene()
     {
-        var obj = new GameObject(name) { tag = tag };
-        obj.transform.parent = parent;
-        return obj;
+        for (int i = 0; i < 10; i++) Engine.Frame(0.02f);
+        return SceneManager.GetActiveScene().buildIndex;
     }
 
-    public static Collider Player() => Make("Player", "Player").AddComponent<CapsuleCollider>();
+    /// <summary>The indexes of the objects that are shown.</summary>
+    public static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
 
-    public static void Enter(Component trigger, Collider other) => trigger.gameObject.SendMessage("OnTriggerEnter", other);
+    public static string Printed(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); } finally { Console.SetOut(console); }
+        return output.ToString();
+    }
 }

@@ -8,8 +8,8 @@ public class TriggerTests
     [Fact]
     public void RainSoundDropsWhilePlayerInsideAndRisesAfterLeaving()
     {
-        var rain = Scene.Make("Rain").AddComponent<AudioSource>();
-        var zone = Scene.Make("RainZone").AddComponent<RainSound>();
+        var rain = Scenes.Make("Rain").AddComponent<AudioSource>();
+        var zone = Scenes.Make("RainZone").AddComponent<RainSound>();
         zone.RainSoundSource = rain.gameObject;
         Collider player = Scene.Player();
         Engine.Frame(0.02f);
