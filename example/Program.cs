@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// One short play of the menu and a level. Unity's part is done here: each scene is built in
 /// code, frames are run, and the player's presses and steps are sent to the scripts.
 /// </summary>
-static class Program
+public static class Program
 {
     static void Step(string line) => Console.WriteLine("== " + line);
 
@@ -20,7 +20,7 @@ static class Program
         }
     }
 
-    static void Main()
+    public static void Main()
     {
         MainMenuScript menu = Scenes.BuildMenu();
         Engine.Run(0.1f);
