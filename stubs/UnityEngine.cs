@@ -149,16 +149,19 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static int frameCount;
 
         internal class Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
             public float resumeAt;
+            public int frame;
 
             public bool Step()
             {
                 if (!routine.MoveNext()) return false;
+                frame = frameCount;
                 resumeAt = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
                 return true;
             }
@@ -177,6 +180,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length in seconds, scaled by Time.timeScale.</summary>
         public static void Frame(float seconds)
         {
+            frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (GameObject o in objects.ToList())
@@ -188,15 +192,15 @@ namespace UnityEngine
                         if (b.enabled && o.activeInHierarchy) Send(b, "OnEnable");
                     }
             foreach (Behaviour b in Live())
-                if (b.awake && b.enabled && !b.started && b) { b.started = true; Send(b, "Start"); }
+                if (b.awake && b.enabled && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
             foreach (Behaviour b in Live())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
-            foreach (var timer in timers.Where(t => t.due <= Time.time).ToList())
+            foreach (var timer in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
                 timers.Remove(timer);
                 if (timer.target) Send(timer.target, timer.method);
             }
-            foreach (Coroutine c in coroutines.Where(c => c.resumeAt <= Time.time).ToList())
+            foreach (Coroutine c in coroutines.Where(c => c.frame < frameCount && c.resumeAt <= Time.time).ToList())
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy || !c.Step()) coroutines.Remove(c);
             foreach (Behaviour b in Live())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "LateUpdate");
