@@ -217,7 +217,7 @@ namespace UnityEngine
         /// <summary>Runs frames of 1/50 s each for the given number of seconds.</summary>
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds; t += 0.02f) Frame(0.02f);
+            for (int i = 0; i < Math.Round(seconds * 50); i++) Frame(0.02f);
         }
     }
 

@@ -40,7 +40,7 @@ public class LevelTests
         Assert.True(AudioListener.pause);
         Assert.True(gc.PoliceGoingInsideRoom.isPlaying);
         Assert.True(gc.BlackScreen.activeSelf);
-        Engine.Run(0.7f);
+        Engine.Run(0.75f);
         Assert.False(gc.BlackScreen.activeSelf);
         Assert.False(gc.TouchPad.activeSelf || DoorMarkerShown);
         Engine.Run(4.5f);
@@ -147,7 +147,7 @@ public class LevelTests
         Assert.False((bool)gc.DeadPlayer || gc.WatchAdCanvas.activeSelf || gc.Watchadtext.activeSelf || level.Mechanic.activeSelf);
         Assert.Equal(Quaternion.identity, gc.cam.transform.localRotation);
         Assert.Equal(1, Time.timeScale);
-        Engine.Run(10);
+        Engine.Run(10.1f);
         Assert.True(level.Mechanic.activeSelf && level.Mechanic.GetComponent<BehaviorTree>().enabled);
         Assert.Contains(level.Mechanic.transform.position, new[] { gc.Position0.position, gc.Position1.position, gc.Position2.position });
     }
