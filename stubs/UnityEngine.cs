@@ -175,7 +175,14 @@ namespace UnityEngine
             method?.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { value });
         }
 
-        static List<Behaviour> Live() => objects.ToList().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>().ToList()).ToList();
+        static List<Behaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>()).ToList();
+
+        /// <summary>Sends the message to every started, enabled behaviour of an active object.</summary>
+        static void SendToRunning(string message)
+        {
+            foreach (Behaviour b in Live())
+                if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, message);
+        }
 
         /// <summary>Runs one frame of the given length in seconds, scaled by Time.timeScale.</summary>
         public static void Frame(float seconds)
@@ -193,8 +200,7 @@ namespace UnityEngine
                     }
             foreach (Behaviour b in Live())
                 if (b.awake && b.enabled && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-            foreach (Behaviour b in Live())
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
+            SendToRunning("Update");
             foreach (var timer in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
                 timers.Remove(timer);
@@ -202,8 +208,7 @@ namespace UnityEngine
             }
             foreach (Coroutine c in coroutines.Where(c => c.frame < frameCount && c.resumeAt <= Time.time).ToList())
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy || !c.Step()) coroutines.Remove(c);
-            foreach (Behaviour b in Live())
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "LateUpdate");
+            SendToRunning("LateUpdate");
             foreach (AsyncOperation load in loads.ToList())
             {
                 load.progress = Math.Min(0.9f, load.progress + 0.3f);
