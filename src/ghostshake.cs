@@ -23,12 +23,12 @@ public class ghostshake : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && player == null)
         {
 
             other.GetComponent<HDK_CameraShake>().shake = 0.03f;
             player = other.gameObject;
-            // Stores the player so the delayed call can stop its shake.
+            // Stores the player so the delayed call can stop its shake; once stored, later entries do nothing.
             Invoke("shake", 5f);
 
         }

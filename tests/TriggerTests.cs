@@ -111,6 +111,13 @@ public class TriggerTests
         Engine.Run(0.2f);
         Assert.Equal(0, shake.shake);
         Assert.Equal(new[] { 10 }, Scene.Shown(ghost.raycastManager.objective));
+
+        ghost.raycastManager.objective[11].SetActive(true);
+        ghost.raycastManager.objective[10].SetActive(false);
+        Scene.Enter(ghost, shake);
+        Engine.Run(5.1f);
+        Assert.Equal(0, shake.shake);
+        Assert.Equal(new[] { 11 }, Scene.Shown(ghost.raycastManager.objective));
     }
 
     [Fact]
