@@ -13,8 +13,8 @@ public class walkAnimationcontroller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // A stopped agent shows idle; otherwise the walk clip plays whenever speed is above zero.
-        if (nav.isStopped)
+        // A stopped or standing agent shows idle; otherwise the walk clip plays whenever speed is above zero.
+        if (nav.isStopped || nav.velocity.magnitude == 0)
             anim.Play("RifleIdle");
         else if (nav.speed > 0)
         {

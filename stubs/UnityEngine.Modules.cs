@@ -75,10 +75,14 @@ namespace UnityEngine.AI
             return true;
         }
 
+        public Vector3 velocity { get; private set; }
+
         void Update()
         {
+            Vector3 from = transform.position;
             if (target.HasValue && !isStopped)
                 transform.position = Vector3.MoveTowards(transform.position, target.Value, speed * Time.deltaTime);
+            velocity = Time.deltaTime > 0 ? (transform.position - from) / Time.deltaTime : new Vector3();
         }
     }
 }

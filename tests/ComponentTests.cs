@@ -90,7 +90,10 @@ public class ComponentTests
         Assert.Equal("RifleIdle", anim.currentState);
         agent.isStopped = false;
         agent.speed = 1;
-        Engine.Frame(0.02f);
+        agent.SetDestination(new Vector3(1, 0, 0));
+        Engine.Run(0.1f);
         Assert.Equal("RifleWalk", anim.currentState);
+        Engine.Run(1.1f);
+        Assert.Equal("RifleIdle", anim.currentState);
     }
 }
