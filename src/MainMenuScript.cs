@@ -60,6 +60,16 @@ public class MainMenuScript : MonoBehaviour {
             vignette = true;
             vignettebutton.SetActive(true);
         }
+        // Bloom, AA, AO and SSR restore their saved choice: each flag starts opposite it and is
+        // flipped once, which sets the profile and the button to match.
+        bloom = PlayerPrefs.GetInt("Bloom") == 0;
+        Bloom();
+        antialising = PlayerPrefs.GetInt("AA") == 0;
+        AA();
+        AmbientOclusion = PlayerPrefs.GetInt("AO") == 0;
+        AO();
+        screenSpaceReflection = PlayerPrefs.GetInt("SSR") == 0;
+        SSR();
         // A stored sound value of 1 means muted, and AudioListener.pause silences all audio.
         if (PlayerPrefs.GetInt("sound") == 1)
         {
