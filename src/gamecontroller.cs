@@ -162,17 +162,17 @@ public class gamecontroller : MonoBehaviour
         if (PlayerPlacer == 1 || PlayerPlacer == 3)
         {
             Player.transform.position = PlayerPosition0.transform.position;
-            Text1.text = "Basement".ToString();
+            Text1.text = "Basement";
         }
         else if (PlayerPlacer == 2 || PlayerPlacer == 5)
         {
             Player.transform.position = PlayerPosition1.transform.position;
-            Text1.text = "Basement".ToString();
+            Text1.text = "Basement";
         }
         else
         {
             Player.transform.position = PlayerPosition2.transform.position;
-            Text1.text = "Ground Floor".ToString();
+            Text1.text = "Ground Floor";
 
         }
         slider.value = PlayerPrefs.GetFloat("SliderValue");
