@@ -15,7 +15,7 @@ public class lookAtTarget : MonoBehaviour {
     {
         if (Target == null)
         {
-            Target = (GameObject.FindGameObjectWithTag("MainCamera").transform);
+            Target = GameObject.FindGameObjectWithTag("MainCamera").transform;
         } 
     }
    
